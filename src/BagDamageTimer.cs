@@ -1,0 +1,87 @@
+using UnityEngine;
+
+/// <summary>
+/// Paces trapped damage in Behaviours. It counts down in Update by scaled delta time, so it makes
+/// no progress while timeScale is 0 or the component is disabled.
+/// </summary>
+public class BagDamageTimer : MonoBehaviour
+{
+    [SerializeField]
+    private float maxSeconds;
+    private float currentTime;
+    private float currentTimeInSeconds;
+
+    private bool timeFinished;
+    private bool timerOn;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        currentTime = maxSeconds;
+        timeFinished = false;
+        timerOn = false;
+    }
+
+    public float GetCurrentTime()
+    {
+        return currentTime;
+    }
+
+    public void StopAndReset()
+    {
+        timeFinished = false;
+        timerOn = false;
+        currentTime = maxSeconds;
+    }
+
+    public void Reset()
+    {
+        // Refills the time but leaves the running and finished flags unchanged.
+        currentTime = maxSeconds;
+    }
+
+    public void StartTimer()
+    {
+        timeFinished = false;
+        timerOn = true;
+        currentTime = maxSeconds;
+    }
+
+    public void SetMaxSeconds(float _maxSeconds)
+    {
+        maxSeconds = _maxSeconds;
+    }
+
+    public float GetMaxSeconds()
+    {
+        return maxSeconds;
+    }
+
+    public bool GetTimerFinished()
+    {
+        return timeFinished;
+    }
+
+    public bool GetTimerOn()
+    {
+        return timerOn;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (timerOn)
+        {
+            currentTime -= Time.deltaTime;
+            // For a start under 60 s the remainder equals the time left. For example, 2 s finishes
+            // after about 2 s of frames.
+            currentTimeInSeconds = currentTime % 60;
+
+            if (currentTimeInSeconds <= 0)
+            {
+                timeFinished = true;
+                timerOn = false;
+            }
+        }
+    }
+}

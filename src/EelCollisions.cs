@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class EelCollisions : MonoBehaviour
+{
+    private bool caught;
+    [SerializeField]
+    private AudioClip clip1;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    private void OnTriggerEnter(Collider collider)
+    {
+        // Plays on entering any trigger, not only the fish, and needs an AudioSource on this
+        // object.
+        GetComponent<AudioSource>().PlayOneShot(clip1);
+
+
+    }
+
+    private void OnTriggerStay(Collider collider)
+    {
+        // Only this method writes caught, and any overlap that is not the fish clears it.
+        if (collider.gameObject.tag == "Fish")
+        {
+            caught = true;
+            UnityEngine.Debug.Log("Fish tag!");
+        }
+        else
+        {
+            caught = false;
+        }
+    }
+
+    public bool GetCaught()
+    {
+        return caught;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
