@@ -120,6 +120,14 @@ public class FishCollisions : MonoBehaviour
         {
             floorTouch = false;
         }
+        if (collider.gameObject.tag == "Bolsa" || collider.gameObject.tag == "Eel")
+        {
+            touchingTrap = false;
+        }
+        if (collider.gameObject.tag == "Cigarrillo")
+        {
+            touchingCigarette = false;
+        }
     }
 
     public bool GetLeftWallTouch()
