@@ -36,8 +36,8 @@ public class MenuBoton : MonoBehaviour
     public void OnClick()
     {
         gameObject.GetComponent<AudioSource>().PlayOneShot(clip1);
-        // changescene takes priority over exit. With both off, the click only plays the sound, and
-        // Application.Quit does nothing in the Editor.
+        // changescene takes priority over exit, and exit over pause, which stops the game
+        // (timeScale 0) or resumes it. Application.Quit does nothing in the Editor.
         if (changescene)
         {
             
@@ -50,6 +50,12 @@ public class MenuBoton : MonoBehaviour
         else if (exit)
         {
             Application.Quit();
+        }
+
+        else if (pause)
+        {
+            pausing = !pausing;
+            Time.timeScale = pausing ? 0 : 1;
         }
 
    

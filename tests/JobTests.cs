@@ -172,12 +172,21 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_MenuButtonsLoadASceneOrQuit()
+    public void J11_MenuButtonsLoadASceneQuitOrPause()
     {
-        string output = Play("send Play OnClick", "send Exit OnClick");
+        string output = Play("send Play OnClick", "send Exit OnClick",
+            "send Pause OnClick", "wait 3", "show Fish", "send Pause OnClick", "wait 2.5", "show Fish",
+            "send Pause OnClick", "wait 1", "show Fish", "send Pause OnClick", "wait 1", "show Fish");
 
         Assert.Contains("Play plays click\nLoads scene Acuario", output);
         Assert.Contains("Exit plays click\nApplication quits", output);
+        Assert.Contains("Pause plays click", output);
+        // Paused, the idle timer stalls; resumed, it runs out and the fish patrols; paused again, it stops moving.
+        float[] x = Shown(output, "Fish");
+        Assert.Equal(0f, x[0]);
+        Assert.True(x[1] > 0);
+        Assert.Equal(x[1], x[2]);
+        Assert.True(x[3] > x[2]);
     }
 
     [Fact]
