@@ -39,6 +39,8 @@ public class JobTests
     private static float[] Shown(string output, string name, bool y = false) =>
         Numbers(output, name + (y ? @": position \([-\d.]+, ([-\d.]+)," : @": position \(([-\d.]+),"));
 
+    private static string[] ShowLines(string output, string name) => Regex.Matches(output, name + ": .*").Select(m => m.Value).ToArray();
+
     private static float[] Health(string text) => Numbers(text, @"HUD: VITALIDAD: (-?[\d.]+)");
 
     [Fact]
@@ -123,7 +125,7 @@ public class JobTests
 
         Assert.Contains("Bolsa plays error", output);
         Assert.Contains("Bolsa plays cut", output);
-        string[] shown = Regex.Matches(output, "Bolsa: .*").Select(m => m.Value).ToArray();
+        string[] shown = ShowLines(output, "Bolsa");
         Assert.EndsWith("active True, alpha 0.90", shown[0]);
         Assert.EndsWith("active True, alpha 0.60", shown[1]);
         Assert.EndsWith("active False, alpha 0.90", shown[2]);
@@ -149,7 +151,7 @@ public class JobTests
             "drag Petroleo 50", "show Petroleo", "drag Petroleo 50", "show Petroleo");
 
         Assert.Contains("Petroleo plays error", output);
-        string[] shown = Regex.Matches(output, "Petroleo: .*").Select(m => m.Value).ToArray();
+        string[] shown = ShowLines(output, "Petroleo");
         Assert.EndsWith("active True, alpha 1.00", shown[0]);
         Assert.EndsWith("active True, alpha 0.50", shown[1]);
         Assert.Contains("active False", shown[2]);
@@ -166,7 +168,7 @@ public class JobTests
         Assert.Contains("Catch!", output);
         Assert.Contains("TRAPPED DAMAGE!", output);
         Assert.Contains("Eel plays error", output);
-        string[] shown = Regex.Matches(output, "Eel: .*").Select(m => m.Value).ToArray();
+        string[] shown = ShowLines(output, "Eel");
         Assert.Contains("active False", shown[2]);
         Assert.Contains("active True", shown[3]);
     }

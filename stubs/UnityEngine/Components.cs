@@ -54,9 +54,8 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
-        public void SetBool(string name, bool value) => bools[name] = value;
+        // Animation is the renderer's part, and none is here: the parameter goes nowhere.
+        public void SetBool(string name, bool value) { }
     }
 
     public class AudioClip : Object
