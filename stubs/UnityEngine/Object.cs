@@ -43,9 +43,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component => components.Find(c => c is T) as T;
 
-        public void SendMessage(string methodName) => Send(methodName, null);
-
-        public void SendMessage(string methodName, object value) => Send(methodName, value);
+        public void SendMessage(string methodName, object value = null) => Send(methodName, value);
 
         // Calls the method of that name, public or private, on each MonoBehaviour of this object that has it; the engine's
         // own messages only while the object is active, whatever the earlier calls did to it.
