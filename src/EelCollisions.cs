@@ -23,13 +23,21 @@ public class EelCollisions : MonoBehaviour
 
     private void OnTriggerStay(Collider collider)
     {
-        // Only this method writes caught, and any overlap that is not the fish clears it.
+        // Any overlap that is not the fish clears caught, and so does the fish leaving.
         if (collider.gameObject.tag == "Fish")
         {
             caught = true;
             UnityEngine.Debug.Log("Fish tag!");
         }
         else
+        {
+            caught = false;
+        }
+    }
+
+    private void OnTriggerExit(Collider collider)
+    {
+        if (collider.gameObject.tag == "Fish")
         {
             caught = false;
         }

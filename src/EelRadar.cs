@@ -21,8 +21,8 @@ public class EelRadar : MonoBehaviour
     }
 
     /// <summary>
-    /// An overlap that is not a fish clears targetDetected, but targetFish keeps the last fish.
-    /// GetTarget can still return it after detection is lost.
+    /// An overlap that is not a fish, or the fish leaving, clears targetDetected, but targetFish
+    /// keeps the last fish. GetTarget can still return it after detection is lost.
     /// </summary>
     private void OnTriggerStay(Collider collider)
     {
@@ -32,6 +32,14 @@ public class EelRadar : MonoBehaviour
             targetDetected = true;
         }
         else
+        {
+            targetDetected = false;
+        }
+    }
+
+    private void OnTriggerExit(Collider collider)
+    {
+        if (collider.gameObject.tag == "Fish")
         {
             targetDetected = false;
         }

@@ -15,7 +15,7 @@ public class Food : MonoBehaviour
        
             if (other.gameObject.tag == "Fish")
             {
-            gameObject.GetComponent<AudioSource>().PlayOneShot(clip1);
+            AudioSource.PlayClipAtPoint(clip1, transform.position);
             // Assumes the Fish-tagged object carries FishCollisions. Deactivating afterwards stops
             // further triggers, so each food is eaten once.
             other.GetComponent<FishCollisions>().touchFood();

@@ -16,6 +16,7 @@ public class OnClickBolsa : MonoBehaviour
 
     [SerializeField]
     private int vidas;
+    private int maxVida;
     [SerializeField]
     private float alpha=0.9f;
     private float restadorAlpha; //para restar a la variable al
@@ -33,6 +34,7 @@ public class OnClickBolsa : MonoBehaviour
         // Fade step per cut. With alpha 0.9 and 3 vidas, each cut removes 0.3 and reaches 0 on the
         // third.
         restadorAlpha = alpha /vidas;
+        maxVida = vidas;
     }
 
     // Update is called once per frame
@@ -41,10 +43,10 @@ public class OnClickBolsa : MonoBehaviour
         if (vidas == 0)
         {
             
-            // Hides the bag and refills it to 3 and 0.9 for its next appearance. The fade step
-            // computed in Start is kept.
+            // Hides the bag and refills it to its starting vidas and alpha for its next appearance.
+            // The fade step computed in Start is kept.
             obj.SetActive(false);
-            vidas = 3; alpha = 0.9f;
+            vidas = maxVida; alpha = restadorAlpha * maxVida;
             modelo.GetComponent<Renderer>().material.color = new UnityEngine.Color(1, 1, 1, alpha);
         }
     }
@@ -56,7 +58,7 @@ public class OnClickBolsa : MonoBehaviour
         {
             if (Tools.getTijera())
             {
-                obj.GetComponent<AudioSource>().PlayOneShot(clip1);
+                AudioSource.PlayClipAtPoint(clip1, obj.transform.position);
                 vidas--;
                 alpha -= restadorAlpha;
                 

@@ -48,7 +48,7 @@ public class OnClickCigarrillo : MonoBehaviour
             // Only the botiquin tool removes the cigarette; any other tool plays the error clip.
             if (Tools.getBotiquin())
             {
-                obj.GetComponent<AudioSource>().PlayOneShot(clip1);
+                AudioSource.PlayClipAtPoint(clip1, obj.transform.position);
                 UnityEngine.Debug.Log("Herramienta Correcta");
                 obj.SetActive(false);
             }

@@ -40,7 +40,7 @@ public class OnClickPetroleo : MonoBehaviour
 
             obj.SetActive(false);
             vidas = maxVida;
-            alpha = 1;
+            alpha = restadorAlpha * maxVida;
             obj.GetComponent<Renderer>().material.color = new UnityEngine.Color(1, 1, 1, alpha);
         }
     }

@@ -63,7 +63,8 @@ public class JobTests
             "show Fish", "wait 1", "show Fish");
 
         Assert.True(Shown(output, "Fish")[0] > 1 && Shown(output, "Fish", true)[0] > 0.3f);
-        Assert.Contains("Food plays eat", output);
+        Assert.Contains("Plays eat", output);
+        Assert.DoesNotContain("Food stops eat", output);
         Assert.Contains("active False", After(output, "show Food"));
         // 8 + 5 is capped at the start of 10.
         Assert.Equal(new float[] { 8, 10 }, Health(output));
@@ -114,7 +115,7 @@ public class JobTests
         Assert.Contains("> click Bolsa\n100/100\nBolsa plays error", output);
         Assert.Contains("Bolsa plays error", After(output, "click Bolsa"));
         Assert.Contains("alpha 0.90", After(output, "show Bolsa"));
-        Assert.Contains("Cigarrillo plays remove", output);
+        Assert.Contains("Plays remove", output);
     }
 
     [Fact]
@@ -124,7 +125,8 @@ public class JobTests
             "click Bolsa", "show Bolsa", "click Bolsa", "click Bolsa", "show Bolsa");
 
         Assert.Contains("Bolsa plays error", output);
-        Assert.Contains("Bolsa plays cut", output);
+        Assert.Contains("Plays cut", output);
+        Assert.DoesNotContain("Bolsa stops cut", output);
         string[] shown = ShowLines(output, "Bolsa");
         Assert.EndsWith("active True, alpha 0.90", shown[0]);
         Assert.EndsWith("active True, alpha 0.60", shown[1]);
@@ -140,7 +142,8 @@ public class JobTests
         float[] x = Shown(output, "Cigarrillo");
         Assert.True(x[1] < x[0] && x[3] > x[2]);
         Assert.Contains("Cigarrillo plays error", output);
-        Assert.Contains("Cigarrillo plays remove", output);
+        Assert.Contains("Plays remove", output);
+        Assert.DoesNotContain("Cigarrillo stops remove", output);
         Assert.Contains("active False", After(output, "show Cigarrillo"));
     }
 
@@ -162,7 +165,7 @@ public class JobTests
     {
         string output = Play("wait 1", "show Eel", "touch EelRadar Fish", "wait 1", "show Eel", "touch Eel Fish", "wait 0.5",
             "click Eel", "send Tools setMano", "click Eel", "click Eel", "click Eel", "wait 0.2", "show Eel",
-            "send Eel EelReset", "show Eel");
+            "part Eel Fish", "send Eel EelReset", "wait 0.5", "show Eel");
 
         Assert.True(Shown(output, "Eel")[1] < Shown(output, "Eel")[0] && Shown(output, "Eel", true)[1] > Shown(output, "Eel", true)[0]);
         Assert.Contains("Catch!", output);
@@ -171,6 +174,8 @@ public class JobTests
         string[] shown = ShowLines(output, "Eel");
         Assert.Contains("active False", shown[2]);
         Assert.Contains("active True", shown[3]);
+        // Back from the reset, it follows the fish that has left it, and does not catch it.
+        Assert.DoesNotContain("Catch!", After(output, "wait 0.5"));
     }
 
     [Fact]

@@ -60,17 +60,39 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        // A blank placeholder: a twentieth of a second of silence.
+        public float length { get; } = 0.05f;
+
         public AudioClip(string name) { this.name = name; }
     }
 
     public class AudioSource : Component
     {
-        public void PlayOneShot(AudioClip clip) => Debug.Log(name + " plays " + clip?.name);
+        private AudioClip playing;
+        private float end;
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            Debug.Log(name + " plays " + clip?.name);
+            playing = clip;
+            end = Time.time + (clip?.length ?? 0);
+        }
+
+        // Plays the clip where it is, on no object of the scene.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Debug.Log("Plays " + clip?.name + " at " + position);
+
+        // Its object went inactive: a clip that has not played out is cut off.
+        internal void Stop()
+        {
+            if (playing != null && Time.time < end) Debug.Log(name + " stops " + playing.name);
+            playing = null;
+        }
     }
 
     public static class Time
     {
         public static float deltaTime { get; internal set; }
+        public static float time { get; internal set; }
         public static float timeScale = 1;
     }
 

@@ -31,7 +31,11 @@ namespace UnityEngine
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public void SetActive(bool value) => activeSelf = value;
+        public void SetActive(bool value)
+        {
+            if (!value) GetComponent<AudioSource>()?.Stop();
+            activeSelf = value;
+        }
 
         public T AddComponent<T>() where T : Component, new()
         {

@@ -21,6 +21,7 @@ namespace UnityEngine
             objects.Clear();
             contacts.Clear();
             Time.timeScale = 1;
+            Time.time = 0;
             Debug.ClearDeveloperConsole();
         }
 
@@ -35,6 +36,7 @@ namespace UnityEngine
         public static void RunFrame(float seconds, GameObject mouseOver = null, bool click = false, bool drag = false)
         {
             Time.deltaTime = seconds * Time.timeScale;
+            Time.time += Time.deltaTime;
             foreach (GameObject o in objects.ToArray())
                 foreach (Component c in o.components.ToArray())
                     if (c is MonoBehaviour m && !m.started && o.activeInHierarchy)
