@@ -28,7 +28,7 @@ public class OnClickBolsa : MonoBehaviour
    
     void Start()
     {
-        Tools = Tools = ToolSelecter.getInstance();
+        Tools = ToolSelecter.getInstance();
         modelo.GetComponent<Renderer>().material.color = new UnityEngine.Color(1, 1, 1, alpha);
 
         // Fade step per cut. With alpha 0.9 and 3 vidas, each cut removes 0.3 and reaches 0 on the

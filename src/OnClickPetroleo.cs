@@ -24,7 +24,7 @@ public class OnClickPetroleo : MonoBehaviour
     {
         vidas = maxVida;
         UnityEngine.Debug.Log(vidas + "/" + maxVida);
-        Tools = Tools = ToolSelecter.getInstance();
+        Tools = ToolSelecter.getInstance();
         obj.GetComponent<Renderer>().material.color = new UnityEngine.Color(1, 1, 1, alpha);
 
         // With maxVida 100 and alpha 1, each drag frame removes 0.01, so about 100 frames clear
