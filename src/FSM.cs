@@ -27,9 +27,9 @@ public class FSM
         }
     }
 
-    public void SetRelation(int srcState, int evt, int dsrState)
+    public void SetRelation(int srcState, int evt, int dstState)
     {
-        fsm[srcState, evt] = dsrState;
+        fsm[srcState, evt] = dstState;
     }
 
     public int GetState()
